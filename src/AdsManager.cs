@@ -45,6 +45,12 @@ public class AdsManager : MonoBehaviour {
 		MobFox.Instance.RequestMobFoxInterstitial(mobfoxInterstitial);
 		IronSource.Agent.init (ironSrcAppKey);
 	}
+
+	void Start()
+	{
+		GoogleRequestBanner();
+		GoogleRequestInterstitial();
+	}
 	
 	/// <summary>
 	/// ironSource expects every pause and resume to be forwarded.
@@ -216,6 +222,7 @@ public class AdsManager : MonoBehaviour {
 			Debug.Log ("initialized " + Chartboost.isInitialized());
 			
 			if (Chartboost.hasInterstitial(CBLocation.Default)) {
+				showInterstitial = true;
 				Chartboost.showInterstitial(CBLocation.Default);
 				
 				Debug.Log ("chartboost");

@@ -33,7 +33,7 @@ public class AdsManager : MonoBehaviour {
 	void Awake() 
 	{
 		if (instance == null) {instance = this;} 
-		else if (instance != null) {Destroy(gameObject);} 
+		else if (instance != null) {Destroy(gameObject); return;} 
 		DontDestroyOnLoad(gameObject);
 
 		Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID");
@@ -62,7 +62,7 @@ public class AdsManager : MonoBehaviour {
 	
 	void OnEnable()
 	{
-		SetupDelegates();
+		if (instance == this) {SetupDelegates();}
 	}
 	
 	private void SetupDelegates()
@@ -144,6 +144,10 @@ public class AdsManager : MonoBehaviour {
 	public void GoogleRequestInterstitial()
 	{
 		string adUnitId = "YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID";
+		if(interstitial != null)
+		{
+			interstitial.Destroy();
+		}
 		interstitial = new InterstitialAd(adUnitId);
 		// Called when an ad request has successfully loaded.
 		interstitial.OnAdLoaded += HandleInterstitialLoaded;

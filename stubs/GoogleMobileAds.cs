@@ -78,5 +78,10 @@ namespace GoogleMobileAds.Api
 			if (loaded) UnityEngine.Debug.Log("AdMob interstitial shown");
 			loaded = false;
 		}
+
+		public void Destroy()
+		{
+			UnityEngine.Debug.Log("AdMob interstitial destroyed");
+		}
 	}
 }

@@ -154,7 +154,7 @@ namespace UnityEngine
 		internal static void Invoke(Component c, string message, params object[] args)
 		{
 			MethodInfo m = c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (m != null && !c.destroyed) m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, args, null);
+			if (m != null) m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, args, null);
 		}
 
 		internal static void Start(MonoBehaviour owner, IEnumerator body)

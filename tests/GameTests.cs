@@ -147,6 +147,7 @@ public class GameTests
 	public void InterstitialRotationPicksTheListedNetworks()
 	{
 		Host.Boot();
+		new GameObject("Game").AddComponent<AdsManager>();
 		Run("wait 0.5");
 		string[] picks = Enumerable.Range(1, 15).Select(call => Shown(() => Run("click GoogleShowInterstitial", "wait 0.5"))).ToArray();
 		Assert.Equal(new[] { "", "", "AdMob", "", "ironSource", "AdMob", "Chartboost", "", "AdMob", "ironSource", "MobFox", "AdMob", "Unity Ads", "Chartboost", "AdMob" }, picks);

@@ -205,10 +205,10 @@ public class OptionsSceneController : MonoBehaviour {
 
 		SoundManager.instance.ButtonClickAudio();
 
-		StartCoroutine (OpenULR ());
+		StartCoroutine (OpenURL ());
 	}
 
-	IEnumerator OpenULR()
+	IEnumerator OpenURL()
 	{
 		yield return new WaitForSeconds (0.5f);
 		

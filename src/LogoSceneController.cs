@@ -10,8 +10,8 @@ public class LogoSceneController : MonoBehaviour
     void Start () 
     {
         // Height over width, e.g. 1920x1080 portrait gives 1.78, which passes the 1.6 threshold.
-        float aspect = (float)Screen.height / (float)Screen.width;
-        bool tabletFormat = (aspect >= 1.6f ? true : false);
+        float aspect = (float)Screen.height / Screen.width;
+        bool tabletFormat = aspect >= 1.6f;
 
         // With banners off or a ratio under 1.6, the banner keeps its current state.
         if (Configure.instance.IsShowBanner() && tabletFormat && Configure.instance.showBannerOnLogoScene)
